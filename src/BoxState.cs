@@ -1,0 +1,7 @@
+public enum BoxState
+{
+	empty,
+	locked,
+	unlocking,
+	canBeOpened,
+}

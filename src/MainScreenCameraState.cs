@@ -1,0 +1,8 @@
+public enum MainScreenCameraState
+{
+	idle,
+	main2Box,
+	box2Main,
+	main2Edit,
+	Edit2Main
+}

@@ -1,0 +1,12 @@
+public enum MyScreen
+{
+	bonus,
+	main,
+	box,
+	edit,
+	test,
+	challengeChoose,
+	challenge,
+	quick,
+	exit
+}

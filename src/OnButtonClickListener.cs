@@ -1,0 +1,4 @@
+public interface OnButtonClickListener{
+
+	void OnButtonClick(string buttonName, int buttonId);
+}

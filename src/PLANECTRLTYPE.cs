@@ -1,0 +1,5 @@
+public enum PLANECTRLTYPE
+{
+	BUTTON,
+	GRAVITY
+}

@@ -1,0 +1,7 @@
+public enum Quality
+{
+	Worst,
+	Low = 100,
+	Medium = 200,
+	High = 300
+}

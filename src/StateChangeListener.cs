@@ -1,0 +1,3 @@
+using Doodle;
+
+public delegate void StateChangeListener(UIWindowBase currentState);

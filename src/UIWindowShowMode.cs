@@ -1,0 +1,6 @@
+public enum UIWindowShowMode
+{
+	DoNothing,
+	HideOtherWindow,
+	DestoryOtherWindow
+}

@@ -1,0 +1,1 @@
+public delegate void XEventListener(string name, int id);
