@@ -156,6 +156,7 @@ public partial class BluePrintControl
 		for (int i = 0; i<5; i++) {
 			if(!totalHolesStringData.ContainsKey(i)){
 				totalHolesStringData.Add(i,readholesStringData(i));
+				carBodyInfoSample[i] = createCarBodyInfo(0, i, 0, 6, 2, 1, 3, setBodyHoleID(i, 3));
 			}
 		}
 	}

@@ -1,4 +1,4 @@
-public enum MainScreenCameraState
+public enum MainCameraState
 {
 	idle,
 	main2Box,

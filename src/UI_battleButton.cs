@@ -32,10 +32,9 @@ public class UI_battleButton : UI_myButton {
     public bool buttonCanBeUsed = true;
 
     /// <summary>
-    /// The lowercase name means Unity never calls this as Awake. buttonIsPressed keeps its value
-    /// from earlier battles unless it is reset elsewhere.
+    /// Clears a press left over from an earlier battle.
     /// </summary>
-    private void awake()
+    private void Awake()
     {
         buttonIsPressed = false;
 

@@ -3,15 +3,17 @@ using UnityEngine;
 // 使用手势识别框架FingerGestures处理触摸输入
 // 手指按下时记录位置；拖动时，如果玩家拿起了一个零件则移动它，否则旋转背景板的摄像机
 // 手指离开时放置拿起的零件或车身
-public class TouchControl : MonoBehaviour
+public class UI_draggingItem : MonoBehaviour
 {
+	public static UI_draggingItem instance;
 
-    public TouchControl()
+    public UI_draggingItem()
     {
     }
 	
 	void OnEnable()
 	{
+		instance = this;
 		// Subscriptions are paired with OnDisable so a disabled object receives no gestures.
 		FingerGestures.OnFingerDown += OnFingerDown;
 		FingerGestures.OnFingerUp += OnFingerUp;
@@ -167,7 +169,7 @@ public class TouchControl : MonoBehaviour
                                                     AssembleCenter.movingItemStage);
 					
 					// The current design slot is overwritten with the new body.
-					AssembleCenter.bluePrint[AssembleCenter.currentBluePrintNum] = new BluePrint(
+					AssembleCenter.currentBluePrint = AssembleCenter.bluePrint[AssembleCenter.currentBluePrintNum] = new BluePrint(
                                                                          AssembleCenter.movingCarBodyInfo);
 					AssembleCenter.isMovingNewBody = false;
                 }
@@ -191,6 +193,7 @@ public class TouchControl : MonoBehaviour
 						int type = int.Parse(MyGameData.totalCompData[
 						    AssembleCenter.movingItemTypeID][2]); //type == 1 代表非武器类配件
 						Debug.Log("type: "+type);
+						GameObject part = AssembleCenter.hasPutItem[count].transform.GetChild(0).gameObject;
 						if(type != 1)
 							AssembleCenter.CarComponents[count] = WeaponFactory.producePlayerWeapon 
 								                                        (AssembleCenter.player, 
@@ -198,7 +201,7 @@ public class TouchControl : MonoBehaviour
 								                                         AssembleCenter.movingItemTypeID,
 								                                         type,
 								                                         AssembleCenter.hasPutItem[count].transform.GetChild(0).name,
-								                                         ref AssembleCenter.hasPutItem[count]);
+								                                         ref part);
 						else
 							AssembleCenter.CarComponents[count] = WeaponFactory.producePlayerWeapon 
 								                                        (AssembleCenter.player, 

@@ -495,7 +495,7 @@ public class WeaponFactory
 		if (type == 3) {
 			int formerWeaponTotalNum=(typeId-12)*15;
 			int k = formerWeaponTotalNum + stage;
-			atk=float.Parse(MyGameData.totalWeaponItemData[stage][5]);
+			atk=float.Parse(MyGameData.totalWeaponItemData[k][5]);
 		}
 		CarComponent cc = produceWeaponKind (car, -1, typeId, type, name, ref gob, atk, 9);
 		cc.setWeaponLayer (9);
@@ -882,5 +882,358 @@ public class CarBodyInfo
 	public void setLocalRotation (int index, Vector3 q)
 	{
 		this.localRotation [index] = q;
+	}
+}
+
+/// <summary>
+/// What the shooters below share: a copy of the bullet child, placed where that child is, named
+/// as bulletControl expects, and sent forward on its own with gravity off.
+/// </summary>
+public class WeaponBullet
+{
+	public static GameObject copyBullet (GameObject bullet_instance, string bulletName, float damage, int layer0, float force, bool isTrigger)
+	{
+		GameObject new_bullet = (GameObject)GameObject.Instantiate (bullet_instance);
+		new_bullet.transform.parent = bullet_instance.transform.parent;
+		new_bullet.transform.localPosition = bullet_instance.transform.localPosition;
+		new_bullet.transform.localRotation = bullet_instance.transform.localRotation;
+		new_bullet.transform.parent = null;
+		new_bullet.name = bulletName;
+		bulletControl myWeaponController = (bulletControl)(new_bullet.AddComponent ("bulletControl"));
+		myWeaponController.setDamage(damage);
+		myWeaponController.setLayer(layer0);
+		// A trigger hit is counted once per battleID, so every copy needs its own.
+		myWeaponController.setBattleID();
+		new_bullet.AddComponent<Rigidbody>();
+		new_bullet.rigidbody.useGravity=false;
+		new_bullet.rigidbody.AddForce(new_bullet.transform.forward*force);
+		new_bullet.GetComponent<MeshCollider>().isTrigger=isTrigger;
+		return new_bullet;
+	}
+}
+
+/// <summary>
+/// Gatling gun: ten rounds a second while control() is called.
+/// </summary>
+public class Gatling : CarComponent
+{
+	GameObject bullet_instance;
+
+	public Gatling (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		bullet_instance = gob.transform.Find ("wuQi_jiaTeLin_1_ziDan").gameObject;
+		// Each shooter's rate is the factor produceAIWeaponFroChallenge divides the attack by.
+		fireCDTime = 0.1f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			if (carAudioController.IsAudioPlaying(AudioType.s_gatlin) == false) {
+				carAudioController.play(AudioType.s_gatlin);
+			}
+			WeaponBullet.copyBullet (bullet_instance, "gatling_bullet", attack, weaponlayer, 3000, false);
+		}
+	}
+}
+
+/// <summary>
+/// Tracking missile: every 1.25 seconds a missile sets off toward the other side's car, and
+/// bulletControl pushes it along its nose.
+/// </summary>
+public class DaoDan : CarComponent
+{
+	GameObject bullet_instance;
+
+	public DaoDan (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		bullet_instance = gob.transform.Find ("wuQi_genZhongDaoDan_1_daoDan").gameObject;
+		fireCDTime = 1.25f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			carAudioController.play(AudioType.s_missile);
+			// The factory made the missile a trigger; it must collide to explode as a shell does.
+			GameObject missile = WeaponBullet.copyBullet (bullet_instance, "missile", attack, weaponlayer, 0, false);
+			GameObject target = car == AssembleCenter.player ? AssembleCenter.enemy : AssembleCenter.player;
+			missile.transform.LookAt(target.transform);
+		}
+	}
+}
+
+/// <summary>
+/// Small darts: two a second while control() is called.
+/// </summary>
+public class XiaoFeiBiao : CarComponent
+{
+	GameObject bullet_instance;
+
+	public XiaoFeiBiao (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		bullet_instance = gob.transform.Find ("wuQi_xiaoFeiBiao_1_feiBiao").gameObject;
+		fireCDTime = 0.5f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			carAudioController.play(AudioType.s_darts);
+			WeaponBullet.copyBullet (bullet_instance, "xiaoFeiBiao", attack, weaponlayer, 2000, false);
+		}
+	}
+}
+
+/// <summary>
+/// Rail gun: every 4 seconds a fast trigger shot that passes through what it hits; its effect
+/// follows it through DianCiPaoControl.
+/// </summary>
+public class DianciPao : CarComponent
+{
+	GameObject bullet_instance;
+
+	public DianciPao (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		bullet_instance = gob.transform.Find ("wuQi_dianCiPao_1_paoDan").gameObject;
+		fireCDTime = 4f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			carAudioController.play(AudioType.s_lasergun);
+			// CarFightData takes a trigger shot's collider away on the hit, so the shot flies on.
+			GameObject new_bullet = WeaponBullet.copyBullet (bullet_instance, "dianCiPaoDan", attack, weaponlayer, 6000, true);
+			if (MyGameData.isSmallPhone == false) {
+				GameObject bulletEffect = (GameObject)GameObject.Instantiate (Resources.Load ("effect/teXiao_dianCiPao_paoDan"));
+				bulletEffect.AddComponent<DianCiPaoControl>().effe = new_bullet.transform;
+				bulletEffect.AddComponent ("SelfDestory");
+			}
+		}
+	}
+}
+
+/// <summary>
+/// Big dart: every second it throws a fork whose halves "left" and "right" weave ahead, driven by
+/// daFeiBiaoControl; their grandchildren carry the hit.
+/// </summary>
+public class DaFeiBiao : CarComponent
+{
+	GameObject bullet_instance;
+
+	public DaFeiBiao (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		bullet_instance = gob.transform.Find ("wuQi_daFeiBiao_1_feiBiao").gameObject;
+		fireCDTime = 1f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			carAudioController.play(AudioType.s_dartb);
+			fire ("left");
+			fire ("right");
+		}
+	}
+
+	void fire (string side)
+	{
+		GameObject feiBiao = (GameObject)GameObject.Instantiate (bullet_instance);
+		feiBiao.transform.position = bullet_instance.transform.position;
+		feiBiao.name = side;
+		feiBiao.AddComponent<daFeiBiaoControl>().setFatherCar(car.transform);
+		feiBiao.AddComponent ("SelfDestory");
+		GameObject grandChild = feiBiao.transform.GetChild (0).GetChild (0).gameObject;
+		grandChild.name = side + "_grandChild";
+		// The half is moved, not pushed, so it has no Rigidbody: bulletControl then keeps this
+		// damage and sets no tag.
+		grandChild.tag = "ziDan_daFeiBiao_1";
+		bulletControl myWeaponController = (bulletControl)(grandChild.AddComponent ("bulletControl"));
+		myWeaponController.setDamage(attack);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+	}
+}
+
+/// <summary>
+/// Flamethrower: its flame child is a trigger tagged "ziDan_huoYanQiang_1"; CarFightData burns
+/// whatever it touches.
+/// </summary>
+public class FireGun : CarComponent
+{
+	private ParticleSystem particle = null;
+
+	public FireGun (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		GameObject huoYan = gob.transform.Find ("wuQi_huoYanQiang_1_huoYan").gameObject;
+		// The factory's colliders are solid and it passes over a leaf that has one, so the flame
+		// gets its trigger here, stretched to its reach ahead of the nozzle.
+		huoYan.transform.localPosition = new Vector3 (0, 0, 3);
+		huoYan.transform.localScale = new Vector3 (2, 2, 5);
+		MeshCollider collider = huoYan.AddComponent<MeshCollider>();
+		collider.convex = true;
+		collider.isTrigger = true;
+		huoYan.tag = "ziDan_huoYanQiang_1";
+		weaponControl myWeaponController=(weaponControl)(huoYan.AddComponent("weaponControl"));
+		myWeaponController.setDamage(atk0);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+		particle = huoYan.particleSystem;
+	}
+
+	public override void control(){
+		if (particle.isPlaying == false) {
+			particle.loop = true;
+			particle.Play ();
+		}
+		if (carAudioController.IsAudioPlaying(AudioType.s_fire) == false) {
+			carAudioController.play(AudioType.s_fire);
+		}
+	}
+}
+
+/// <summary>
+/// Mechanical fist: once a second the fist shoots forward and draws back; damage and the push sit
+/// on the fist.
+/// </summary>
+public class JiXieQuan : CarComponent
+{
+	private GameObject quanTou = null;
+	private Vector3 quanTouOriginPos;
+
+	public JiXieQuan (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		quanTou = gob.transform.Find ("wuQi_jiXieQuan_1_quanTou").gameObject;
+		quanTouOriginPos = quanTou.transform.localPosition;
+		// The factory only tags the fist, so its trigger is made here.
+		MeshCollider collider = quanTou.AddComponent<MeshCollider>();
+		collider.convex = true;
+		collider.isTrigger = true;
+		weaponControl myWeaponController=(weaponControl)(quanTou.AddComponent("weaponControl"));
+		myWeaponController.setDamage(atk0);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+		fireCDTime = 1f;
+	}
+
+	public override void control(){
+		fireTime += Time.fixedDeltaTime;
+		if (fireTime >= fireCDTime) {
+			fireTime = 0;
+			carAudioController.play(AudioType.s_kada);
+		}
+		// Out 3 units over the first 0.2 s, back over the next 0.3 s, then at rest; leaving the
+		// target between punches lets the next one enter its trigger again.
+		float reach = fireTime < 0.2f ? fireTime / 0.2f : Mathf.Max (0, 1 - (fireTime - 0.2f) / 0.3f);
+		quanTou.transform.localPosition = quanTouOriginPos + Vector3.forward * 3 * reach;
+	}
+}
+
+/// <summary>
+/// Circular saw: the blade spins while control() is called; damage sits on the blade.
+/// </summary>
+public class YuanJu : CarComponent
+{
+	private GameObject juPian = null;
+
+	public YuanJu (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		juPian = gob.transform.Find ("wuQi_yuanJu_1_juPian").gameObject;
+		weaponControl myWeaponController=(weaponControl)(juPian.AddComponent("weaponControl"));
+		myWeaponController.setDamage(atk0);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+	}
+
+	public override void control(){
+		if (carAudioController.IsAudioPlaying(AudioType.s_saw) == false) {
+			carAudioController.play(AudioType.s_saw);
+		}
+		juPian.transform.RotateAroundLocal(Vector3.right, 0.5f);
+	}
+}
+
+/// <summary>
+/// Short saw, worked as ChangJu: damage on the child "wuQi_duanJu_2", the "Take 001" animation
+/// and the air sound kept looping.
+/// </summary>
+public class DuanJu : CarComponent
+{
+	public DuanJu (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		GameObject juTiao = gob.transform.Find ("wuQi_duanJu_2").gameObject;
+		weaponControl myWeaponController=(weaponControl)(juTiao.AddComponent("weaponControl"));
+		myWeaponController.setDamage(atk0);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+	}
+
+	public override void control(){
+		if (carAudioController.IsAudioPlaying(AudioType.s_air) == false) {
+			carAudioController.play(AudioType.s_air);
+		}
+		if (gameObject.animation.isPlaying == false) {
+			gameObject.animation.Play("Take 001");
+		}
+	}
+}
+
+/// <summary>
+/// Drill: the bit turns while control() is called; damage sits on the bit.
+/// </summary>
+public class DianZuan : CarComponent
+{
+	private GameObject zuanTou = null;
+
+	public DianZuan (ref GameObject gob, float atk0) : base(ref gob, atk0)   //父类构造函数
+	{
+		this.gameObject = gob;
+		name=gob.name;
+		gob.name = setCompName ();
+		zuanTou = gob.transform.Find ("wuQi_dianZhuan_1_zuanTou").gameObject;
+		weaponControl myWeaponController=(weaponControl)(zuanTou.AddComponent("weaponControl"));
+		myWeaponController.setDamage(atk0);
+		myWeaponController.setLayer(weaponlayer);
+		myWeaponController.setBattleID();
+	}
+
+	public override void control(){
+		if (carAudioController.IsAudioPlaying(AudioType.s_drill) == false) {
+			carAudioController.play(AudioType.s_drill);
+		}
+		zuanTou.transform.RotateAroundLocal(Vector3.forward, 0.5f);
 	}
 }
