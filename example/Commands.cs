@@ -90,23 +90,23 @@ public class Commands
 			EngineDriver.setScreen(int.Parse(t[1]), int.Parse(t[2]));
 			return "ok " + Screen.width + "x" + Screen.height;
 		case "load":
+			// An arena fights with the car kept from the garage: without one, the car is had as a
+			// player has it, by pressing the garage's test-drive button, and then the arena loads.
+			if (Array.IndexOf(Scenes.arenas, t[1]) >= 0 && !carKept())
 			{
-				// An arena fights with the car kept from the garage: without one, it is had as a player
-				// has it, through the garage's test-drive button.
-				string via = "";
-				if (Array.IndexOf(Scenes.arenas, t[1]) >= 0 && !carKept())
-				{
-					EngineDriver.loadLevelNow("scene_main");
-					EngineDriver.runFrames(1);
-					via = " (car from scene_main's test button: " + run("tap test") + ")";
-				}
-				EngineDriver.loadLevelNow(t[1]);
-				return "ok " + Application.loadedLevelName + via;
+				EngineDriver.loadLevelNow("scene_main");
+				EngineDriver.runFrames(1);
+				send(touchable("test"), "OnPress", true);
+				Application.LoadLevel(t[1]);
+				EngineDriver.runFrames(1);
+				return "ok " + Application.loadedLevelName + " (car kept from scene_main's test button)";
 			}
+			EngineDriver.loadLevelNow(t[1]);
+			return "ok " + Application.loadedLevelName;
 		case "add":
 			{
 				Component c = find(join(t, 1, n - 1)).AddComponent(t[n - 1]);
-				return c == null ? "error: no script " + t[n - 1] : "ok " + c.GetType().Name;
+				return c == null ? "error: " + t[n - 1] + " not added (the object has one)" : "ok " + c.GetType().Name;
 			}
 		case "call":
 			{
@@ -118,7 +118,7 @@ public class Commands
 				for (int i = 1; i < chain.Length - 1; i++)
 				{
 					target = read(type, target, chain[i]);
-					type = target.GetType();
+					type = typeOf(target, chain[i + 1]);
 				}
 				return invoke(type, target, chain[chain.Length - 1], t.GetRange(k + 1, n - k - 1));
 			}
@@ -128,21 +128,15 @@ public class Commands
 				object value = script(find(join(t, 1, n - 1)), t[n - 1].Substring(0, dot));
 				foreach (string member in t[n - 1].Substring(dot + 1).Split('.'))
 				{
-					value = read(value.GetType(), value, member);
+					value = read(typeOf(value, member), value, member);
 				}
 				return format(value);
 			}
 		case "static":
 			{
-				string[] chain = t[1].Split('.');
-				Type type = findType(chain[0]);
-				object owner = null;
-				for (int i = 1; i < chain.Length - 1; i++)
-				{
-					owner = read(type, owner, chain[i]);
-					type = owner.GetType();
-				}
-				string last = chain[chain.Length - 1];
+				Type type;
+				string last;
+				object owner = ownerOf(t[1], out type, out last);
 				if (n > 2)
 				{
 					write(type, owner, last, join(t, 2, n));
@@ -288,7 +282,7 @@ public class Commands
 		foreach (MethodInfo m in type.GetMethods(anyMember))
 		{
 			ParameterInfo[] ps = m.GetParameters();
-			if (m.Name != name || ps.Length != args.Count || (target == null && !m.IsStatic)) continue;
+			if (m.Name != name || ps.Length != args.Count || m.ContainsGenericParameters || (target == null && !m.IsStatic)) continue;
 			object[] values = new object[ps.Length];
 			try
 			{
@@ -313,6 +307,27 @@ public class Commands
 		throw new ArgumentException("no method " + type.Name + "." + name + " taking " + args.Count + " such arguments");
 	}
 
+	/// <summary>For Class.member.member...: the owner of the last member (null if static), its type and the last name.</summary>
+	static object ownerOf(string expression, out Type type, out string last)
+	{
+		string[] chain = expression.Split('.');
+		type = findType(chain[0]);
+		object owner = null;
+		for (int i = 1; i < chain.Length - 1; i++)
+		{
+			owner = read(type, owner, chain[i]);
+			type = typeOf(owner, chain[i + 1]);
+		}
+		last = chain[chain.Length - 1];
+		return owner;
+	}
+
+	static Type typeOf(object value, string next)
+	{
+		if (value == null) throw new ArgumentException("null before ." + next);
+		return value.GetType();
+	}
+
 	static object read(Type type, object owner, string member)
 	{
 		int index;
@@ -320,9 +335,13 @@ public class Commands
 		{
 			return ((IList)owner)[index];
 		}
+		if (owner is IDictionary && ((IDictionary)owner).Contains(member))
+		{
+			return ((IDictionary)owner)[member];
+		}
 		FieldInfo f = type.GetField(member, anyMember);
-		if (f != null) return f.GetValue(owner);
 		PropertyInfo p = type.GetProperty(member, anyMember);
+		if (f != null) return f.GetValue(owner);
 		if (p != null) return p.GetValue(owner, null);
 		throw new ArgumentException("no member " + type.Name + "." + member);
 	}
@@ -344,6 +363,13 @@ public class Commands
 			if (type == typeof(Transform)) return go.transform;
 			if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
 			return go;
+		}
+		if (s.StartsWith("$"))
+		{
+			Type owner;
+			string last;
+			object value = ownerOf(s.Substring(1), out owner, out last);
+			return read(owner, value, last);
 		}
 		if (s == "null" && !type.IsValueType) return null;
 		if (type == typeof(string)) return s;

@@ -1,7 +1,7 @@
 // The start: registers the scenes, loads the first one and answers commands from standard input, one a line.
 using System;
 
-public static class Program
+static class Program
 {
 	public static void Main(string[] args)
 	{

@@ -23,7 +23,7 @@ public static class Scenes
 	/// <summary>The garage: the car stage, its cameras and the NGUI screens around it.</summary>
 	public static void buildMain()
 	{
-		GameObject camera = mainCamera(new Vector3(-7.35f, 7, -7.35f), new Vector3(30, 45, 0));
+		mainCamera(new Vector3(7.35f, 7, 7.35f), new Vector3(30, 225, 0));
 		GameObject moving = root("UI_moving_Camera");
 		moving.AddComponent<Camera>();
 		moving.transform.position = new Vector3(0, 6, -10.392f);
@@ -32,7 +32,7 @@ public static class Scenes
 		GameObject ui = uiRoot();
 		GameObject container = child(ui, "Container");
 		container.AddComponent<MainContainer>();
-		GameObject assemble = child(container, "Assemble");
+		child(container, "Assemble");
 
 		GameObject store = child(ui, "store");
 		UIPanel storePanel = store.AddComponent<UIPanel>();
@@ -141,11 +141,17 @@ public static class Scenes
 	public static void buildArena()
 	{
 		mainCamera(new Vector3(0, 20, -30), new Vector3(30, 0, 0));
+		// The ring: a thin deck the wheels stand on, over its base, both on layer land. A car rests
+		// with its root about 1.2 under its wheels' ground, so its floor ray (from one unit above the
+		// root) starts inside the deck and finds the base.
 		GameObject floor = root("floor");
 		floor.layer = LayerMask.NameToLayer("land");
-		BoxCollider box = floor.AddComponent<BoxCollider>();
-		box.size = new Vector3(200, 2, 200);
-		floor.transform.position = new Vector3(0, -1, 0);
+		floor.AddComponent<BoxCollider>().size = new Vector3(200, 0.2f, 200);
+		floor.transform.position = new Vector3(0, -0.1f, 0);
+		GameObject stand = child(floor, "base");
+		stand.layer = floor.layer;
+		stand.AddComponent<BoxCollider>().size = new Vector3(200, 2, 200);
+		stand.transform.localPosition = new Vector3(0, -1.4f, 0);
 
 		GameObject ground = root("GroundEffect");
 		GroundEffect effect = ground.AddComponent<GroundEffect>();

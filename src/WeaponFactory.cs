@@ -942,8 +942,8 @@ public class Gatling : CarComponent
 }
 
 /// <summary>
-/// Tracking missile: every 1.25 seconds a missile sets off toward the other side's car, and
-/// bulletControl pushes it along its nose.
+/// Missile: every 1.25 seconds a missile sets off slowly, and bulletControl speeds it up along its
+/// nose.
 /// </summary>
 public class DaoDan : CarComponent
 {
@@ -964,9 +964,7 @@ public class DaoDan : CarComponent
 			fireTime = 0;
 			carAudioController.play(AudioType.s_missile);
 			// The factory made the missile a trigger; it must collide to explode as a shell does.
-			GameObject missile = WeaponBullet.copyBullet (bullet_instance, "missile", attack, weaponlayer, 0, false);
-			GameObject target = car == AssembleCenter.player ? AssembleCenter.enemy : AssembleCenter.player;
-			missile.transform.LookAt(target.transform);
+			WeaponBullet.copyBullet (bullet_instance, "missile", attack, weaponlayer, 500, false);
 		}
 	}
 }

@@ -33,7 +33,8 @@ namespace UnityEngine
 		}
 
 		// A line per object: "PATH" or "PATH: Component, Component". PATH "." is the root; others are
-		// slash paths of children below it, parents first. Lines starting with "#" are comments.
+		// slash paths of children below it, parents first. A collider named "BoxCollider trigger" is a
+		// trigger. Lines starting with "#" are comments.
 		static GameObject readPrefab(string name, string[] lines)
 		{
 			GameObject root = new GameObject(name, false);
@@ -51,7 +52,12 @@ namespace UnityEngine
 				}
 				if (colon >= 0)
 					foreach (string component in line.Substring(colon + 1).Split(','))
-						if (component.Trim().Length > 0) go.AddComponent(component.Trim());
+					{
+						string[] words = component.Trim().Split(' ');
+						if (words[0].Length == 0) continue;
+						Component added = go.AddComponent(words[0]);
+						if (words.Length > 1 && words[1] == "trigger") ((Collider)added).isTrigger = true;
+					}
 			}
 			return root;
 		}
