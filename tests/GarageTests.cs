@@ -174,6 +174,35 @@ public class GarageTests : Harness
 	}
 
 	[Fact]
+	public void Slip_partsPutOnASwappedBodyStayInTheSlotForTheTestDrive()
+	{
+		garage();
+		run("drag " + container + "main/item_0_0 1 1");
+		finger("down", new Vector2(400, 240));
+		finger("move", new Vector2(400, 240));
+		finger("up", new Vector2(400, 240));
+		frames(1);
+		Assert.Same(AssembleCenter.bluePrint[0], AssembleCenter.currentBluePrint);
+
+		run("drag " + container + "main/item_3_2 1 1");
+		frames(1);
+		Vector2 over = fingerOverHole(3);
+		finger("down", over);
+		finger("move", over);
+		frames(1);
+		finger("up", over);
+		frames(1);
+		Assert.Equal(26, AssembleCenter.bluePrint[0].getWeaponTypeID(3));
+		Assert.Equal(2, AssembleCenter.bluePrint[0].getItemID(3));
+
+		run("tap " + container + "test");
+		frames(1);
+		Assert.Equal("changJing_leiTai", Application.loadedLevelName);
+		Assert.IsType<Cannon>(AssembleCenter.CarComponents[3]);
+		Assert.NotNull(AssembleCenter.player.transform.Find("car/wuQi_jiaNongPao_1"));
+	}
+
+	[Fact]
 	public void G7_fingerDragTurnsTheCameraOnTheAssembleScreenOnly()
 	{
 		garage();

@@ -20,6 +20,8 @@ public abstract class Harness : IDisposable
 		Application.persistentDataPath = prefsFolder;
 		UnityEngine.Random.seed = 7;
 		MyGameData.isInit = false;
+		// The body samples are drawn when the hole data is first cached: drawn anew, each case repeats.
+		BluePrintControl.totalHolesStringData.Clear();
 		MyGameData.isSmallPhone = false;
 		MyGameData.currentScreen = MyScreen.main;
 		MyGameData.nextScene = MyGameData.NextScene.main;
@@ -30,6 +32,7 @@ public abstract class Harness : IDisposable
 		AssembleCenter.itemSelected = false;
 		AssembleCenter.isMovingNewBody = false;
 		AssembleCenter.isItemRePut = false;
+		AssembleCenter.movingItemScreenPos = Vector3.zero;
 		AssembleCenter.bodySelected = false;
 		AssembleCenter.currentBluePrintNum = 0;
 		AssembleCenter.currentTypeID = -1;
