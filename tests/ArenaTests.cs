@@ -153,6 +153,52 @@ public class ArenaTests : Harness
 	}
 
 	[Fact]
+	public void Rule_eachSkillPartActsOnceOnAPress()
+	{
+		// The claw's hook flies out, catches the computer car on its way and is gone after a second.
+		arenaWith(9);
+		frames(205);
+		run("press " + hud + "peiJian_jiXieZhua_1");
+		frames(2);
+		GameObject hook = GameObject.Find("peiJian_jiXieZhua_1_bullet(Clone)");
+		Assert.True(hook.transform.position.z > player.transform.position.z + 5);
+		bool caught = false;
+		for (int i = 0; i < 50; i++)
+		{
+			frames(1);
+			caught |= fight(enemy).isBeenCatched;
+		}
+		Assert.True(caught);
+		Assert.True(hook == null);
+
+		// The booster pushes the car on in the rocket state, then lets it slow down.
+		EngineDriver.reset();
+		arenaWith(8);
+		frames(205);
+		enemy.SetActive(false);
+		run("press " + hud + "peiJian_tuiJinQi_1");
+		frames(2);
+		Assert.Equal(MyCarControler.CarState.rocket, MyCarControler.carState);
+		frames(20);
+		Assert.Equal(MyCarControler.CarState.slowDown, MyCarControler.carState);
+		Assert.True(player.rigidbody.velocity.z > 30);
+
+		// The shovel's blade sweeps down and back up once.
+		EngineDriver.reset();
+		arenaWith(7);
+		frames(205);
+		Transform blade = AssembleCenter.CarComponents[2].getGameObject().transform.Find("peiJian_chanZi_1_part2");
+		run("press " + hud + "peiJian_chanZi_1");
+		frames(8);
+		Assert.InRange(blade.localEulerAngles.x, 270, 330);
+		frames(40);
+		Quaternion rest = blade.localRotation;
+		Assert.InRange(blade.localEulerAngles.x, 0, 10);
+		frames(20);
+		Assert.Equal(rest, blade.localRotation);
+	}
+
+	[Fact]
 	public void B5_aShellOnTheComputerCarTakesItsDamage()
 	{
 		arena();
@@ -362,6 +408,7 @@ public class ArenaTests : Harness
 		arenaWith(-1);
 		CarFightData target = fight(enemy);
 		target.isOnHuDun = true;
+		target.buffs.Add(CarFightData.buff.onHuDun);
 		float hp = target.hp;
 		GameObject hammer = strike(enemy, "wuQi_zaChui_1", 10);
 		frames(1);
@@ -373,6 +420,7 @@ public class ArenaTests : Harness
 		Assert.True(target.isOnFire);
 		away(flame);
 		target.isOnHuDun = false;
+		target.buffs.Remove(CarFightData.buff.onHuDun);
 		frames(10);
 		Assert.True(target.hp < hp);
 	}
