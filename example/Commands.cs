@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
@@ -370,6 +371,15 @@ public class Commands
 			string last;
 			object value = ownerOf(s.Substring(1), out owner, out last);
 			return read(owner, value, last);
+		}
+		if (s.StartsWith("new:"))
+		{
+			// new:Class:a,b,c makes an object with the constructor that takes that many arguments.
+			string[] parts = s.Split(':');
+			string[] values = parts[2].Split(',');
+			foreach (ConstructorInfo c in findType(parts[1]).GetConstructors())
+				if (c.GetParameters().Length == values.Length)
+					return c.Invoke(c.GetParameters().Select((p, i) => convert(values[i], p.ParameterType)).ToArray());
 		}
 		if (s == "null" && !type.IsValueType) return null;
 		if (type == typeof(string)) return s;
