@@ -5,10 +5,6 @@ public static class FingerGestures
 {
 	public enum SwipeDirection
 	{
-		Right,
-		Left,
-		Up,
-		Down
 	}
 
 	public delegate void FingerEventHandler(int fingerIndex, Vector2 fingerPos);

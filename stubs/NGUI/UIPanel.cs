@@ -18,8 +18,7 @@ public class UIScrollView : MonoBehaviour
 	public enum Movement
 	{
 		Horizontal,
-		Vertical,
-		Unrestricted
+		Vertical
 	}
 
 	public Movement movement;

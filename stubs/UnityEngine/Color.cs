@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine's Color (Unity 4 API as the game's scripts call it).
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Color
@@ -14,10 +12,5 @@ namespace UnityEngine
 		public static Color blue { get { return new Color(0, 0, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92156863f, 0.015686275f); } }
 		public static Color white { get { return new Color(1, 1, 1); } }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
-		}
 	}
 }

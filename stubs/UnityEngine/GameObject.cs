@@ -5,9 +5,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum PrimitiveType { Sphere, Cube }
+	public enum PrimitiveType { Sphere }
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public sealed class GameObject : Object
 	{
@@ -99,8 +99,7 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(type.ToString());
 			go.AddComponent<MeshRenderer>();
-			if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-			else go.AddComponent<BoxCollider>();
+			go.AddComponent<SphereCollider>();
 			return go;
 		}
 
@@ -191,10 +190,8 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy) return;
-			bool received = false;
 			foreach (Component c in components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) received |= ((MonoBehaviour)c).call(methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+				if (c is MonoBehaviour && !c.destroyed) ((MonoBehaviour)c).call(methodName, value);
 		}
 
 		internal void removeComponent(Component c)

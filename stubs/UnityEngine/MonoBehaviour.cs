@@ -110,7 +110,7 @@ namespace UnityEngine
 		internal bool ticking { get { return !destroyed && enableCalled && gameObject.activeInHierarchy; } }
 
 		// Calls the script's method of that name (any access, no or one parameter) if it has one.
-		internal bool call(string methodName, object value)
+		internal void call(string methodName, object value)
 		{
 			KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(GetType(), methodName);
 			MethodInfo method;
@@ -121,10 +121,9 @@ namespace UnityEngine
 						if (m.Name == methodName && m.GetParameters().Length <= 1 && method == null) method = m;
 				methods[key] = method;
 			}
-			if (method == null) return false;
+			if (method == null) return;
 			try { method.Invoke(this, method.GetParameters().Length == 0 ? null : new object[] { value }); }
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
-			return true;
 		}
 
 		// Sends one frame message to every running script of the scene, in creation order.

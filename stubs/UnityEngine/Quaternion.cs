@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Quaternion (Unity 4 API as the game's scripts call it).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -134,11 +133,6 @@ namespace UnityEngine
 			Vector3 u = new Vector3(q.x, q.y, q.z);
 			Vector3 t = Vector3.Cross(u, v) * 2;
 			return v + t * q.w + Vector3.Cross(u, t);
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
 		}
 	}
 }

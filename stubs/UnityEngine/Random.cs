@@ -3,14 +3,12 @@ namespace UnityEngine
 {
 	public static class Random
 	{
-		static int currentSeed = System.Environment.TickCount;
-		static System.Random generator = new System.Random(currentSeed);
+		static System.Random generator = new System.Random(System.Environment.TickCount);
 
 		// Setting the seed restarts the sequence, so the same seed gives the same draws.
 		public static int seed
 		{
-			get { return currentSeed; }
-			set { currentSeed = value; generator = new System.Random(value); }
+			set { generator = new System.Random(value); }
 		}
 
 		// The top is excluded; an empty range gives min.

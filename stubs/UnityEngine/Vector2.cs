@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Vector2 (Unity 4 API as the game's scripts call it).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -25,10 +24,5 @@ namespace UnityEngine
 
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-		}
 	}
 }

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine's Vector4 (Unity 4 API as the game's scripts call it).
-using System.Globalization;
-
 namespace UnityEngine
 {
 	public struct Vector4
@@ -10,11 +8,5 @@ namespace UnityEngine
 		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-		public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0); }
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w);
-		}
 	}
 }
