@@ -221,10 +221,12 @@ public static class Scenes
 		return camera;
 	}
 
-	// NGUI's root with its UI camera, which keeps the container stretched to the screen.
+	// NGUI's root with its UI camera, which keeps the container stretched to the screen. As NGUI's
+	// root of a 480-high layout, it is scaled 2/480: a world unit holds 240 UI units.
 	static GameObject uiRoot()
 	{
 		GameObject ui = root("UI Root");
+		ui.transform.localScale = Vector3.one * (2f / 480);
 		GameObject camera = child(ui, "Camera");
 		camera.AddComponent<Camera>();
 		camera.AddComponent<NuiCamera>();

@@ -172,6 +172,8 @@ public class BattleControlCenter : MonoBehaviour {
 
 		int[] wheelTypeIDs = {5, 6, 28};
 		int wheelTypeID = wheelTypeIDs[Random.Range(0, wheelTypeIDs.Length)];
+		// Hp as upDataBluePrintProperty sums it: the body's and each wheel's.
+		float hp = new PlayerItemData(0, bodyInfo.getBodyTtypeID(), stage).itemHP;
 		CarComponent[] parts = new CarComponent[bodyInfo.getHoleNum()];
 		for (int i = 0; i < parts.Length; i++) {
 			int type = bodyInfo.getHoloType(i);
@@ -196,6 +198,7 @@ public class BattleControlCenter : MonoBehaviour {
 				part.transform.localPosition = Vector3.zero;
 				mirror.transform.localPosition = new Vector3(-pos.x * 2, 0, 0);
 				parts[i] = WeaponFactory.produceAIWeapon(enemy, stage, typeID, type, path, ref gob);
+				hp += new PlayerItemData(0, typeID, stage).itemHP;
 			} else {
 				gob.transform.localEulerAngles = bodyInfo.getLocalRotation(i);
 				part.name = path;
@@ -210,7 +213,10 @@ public class BattleControlCenter : MonoBehaviour {
 		AssembleCenter.setItemLayer(ref enemy, "enemy");
 		// CarFightData finds the AIControler when it wakes, so that goes on first.
 		enemy.AddComponent<AIControler>().carComponents = parts;
-		enemy.AddComponent<CarFightData>().setLayer(9);
+		CarFightData fightData = enemy.AddComponent<CarFightData>();
+		fightData.setLayer(9);
+		fightData.setTotalHp(hp);
+		fightData.setHp(hp);
 		addShadow(enemy);
 		// Built at the origin, so every local pose above holds; then placed facing the player.
 		enemy.transform.position = new Vector3(0, 1, 10);

@@ -21,7 +21,10 @@ public class UI_chooseItemtype : MonoBehaviour
 		setSprite();
 		findBrothers();
 		UIEventListener.Get(gameObject).onClick = clickHandle;
-		
+	}
+
+	void Start()
+	{
 		check();
 	}
 	

@@ -97,6 +97,7 @@ public class UI_draggingItem : MonoBehaviour
     public void touchDown(Vector3 pos)
     {
         // Starting point of the drag rotation; each drag step then replaces it.
+        adjustScreenVector3(ref pos);
         AssembleCenter.first = (Vector2)pos;
         Debug.Log("old+++++++++++++++++++++++++++++++++++++++++++++++++++++++");
     }
@@ -171,8 +172,8 @@ public class UI_draggingItem : MonoBehaviour
 					// The current design slot is overwritten with the new body.
 					AssembleCenter.currentBluePrint = AssembleCenter.bluePrint[AssembleCenter.currentBluePrintNum] = new BluePrint(
                                                                          AssembleCenter.movingCarBodyInfo);
-					AssembleCenter.isMovingNewBody = false;
                 }
+                AssembleCenter.isMovingNewBody = false;
                 // Returns here so the reactivation loop below is skipped for a body move.
                 return;
             }

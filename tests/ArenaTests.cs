@@ -10,6 +10,8 @@ public class ArenaTests : Harness
 	static GameObject enemy { get { return AssembleCenter.enemy; } }
 	static CarFightData fight(GameObject car) { return car.GetComponent<CarFightData>(); }
 
+	static float number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
 	/// <summary>The arena with slot 0 redesigned in the garage: a fitting on hole 2 (or none) and these weapons on holes 3..5 (-1 none).</summary>
 	void arenaWith(int fitting, params int[] weapons)
 	{
@@ -219,7 +221,7 @@ public class ArenaTests : Harness
 		Assert.Equal(0.5f, at<UISprite>(hud + "UI_zhanDou_xueTiao/blood_red").fillAmount, 3);
 
 		GameObject bar = find("UI Root/car_hp_ui_1");
-		fight(enemy).hp = 25;
+		fight(enemy).hp = fight(enemy).totalHp / 4;
 		frames(20);
 		Assert.Equal(0.25f, bar.transform.Find("car_hp_ui_red1").GetComponent<UISprite>().fillAmount, 3);
 		Vector3 screen = Camera.main.WorldToScreenPoint(enemy.transform.position + new Vector3(0, 5, 0));
@@ -228,6 +230,32 @@ public class ArenaTests : Harness
 		fight(enemy).hp = 0;
 		frames(1);
 		Assert.False(bar.activeSelf);
+	}
+
+	[Fact]
+	public void Rule_theComputerCarsHpSumsItsBodyAndWheels()
+	{
+		arena();
+		CarFightData data = fight(enemy);
+		Assert.Equal(data.totalHp, data.hp);
+		// The wheels' kind is named by their holders; the body and the stage were drawn, so one
+		// pair of them must give a sum whose table band holds the hp.
+		int wheelType = -1, wheels = 0;
+		foreach (Transform part in enemy.transform.Find("car"))
+			for (int id = 0; id < MyGameData.totalCompData.Length; id++)
+				if (part.name == MyGameData.totalCompData[id][1] && MyGameData.getKindByTyoeId(id) == "1") { wheelType = id; wheels++; }
+		bool matched = false;
+		for (int stage = 0; stage < 5; stage++)
+			foreach (CarBodyInfo body in BluePrintControl.carBodyInfoSample)
+			{
+				if (body.getHoleNumOfWheel() != wheels) continue;
+				string[] bodyRow = MyGameData.totalBodyItemData[body.getBodyTtypeID() * 15 + stage];
+				string[] wheelRow = MyGameData.totalWheelItemData[(wheelType == 28 ? 30 : (wheelType - 5) * 15) + stage];
+				float body0 = number(bodyRow[7]), bodyRan = number(bodyRow[8]), wheel0 = number(wheelRow[3]), wheelRan = number(wheelRow[4]);
+				float low = body0 * (1 - bodyRan) + wheels * wheel0 * (1 - wheelRan), high = body0 * (1 + bodyRan) + wheels * wheel0 * (1 + wheelRan);
+				matched |= data.totalHp > low - 0.01f && data.totalHp < high + 0.01f;
+			}
+		Assert.True(matched);
 	}
 
 	[Fact]

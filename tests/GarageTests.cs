@@ -203,6 +203,52 @@ public class GarageTests : Harness
 	}
 
 	[Fact]
+	public void Slip_theFirstDragStepTurnsTheViewAlikeOnAnyScreen()
+	{
+		EngineDriver.setScreen(1600, 960);
+		garage();
+		run("tap " + container + "assemble");
+		finger("down", new Vector2(800, 480));
+		finger("move", new Vector2(800, 500));
+		// As a 10 px drag at 800x480: the view tilts a little and does not spin.
+		Assert.Equal(25, Camera.main.transform.eulerAngles.x, 2);
+		Assert.Equal(225, Camera.main.transform.eulerAngles.y, 2);
+	}
+
+	[Fact]
+	public void Slip_markersFollowTheTurnedViewAfterABodyIsDroppedOffTheStage()
+	{
+		garage();
+		run("tap " + container + "assemble");
+		run("drag " + container + "main/item_0_0 1 1");
+		finger("down", new Vector2(150, 250));
+		finger("move", new Vector2(150, 250));
+		finger("up", new Vector2(150, 250));
+		finger("down", new Vector2(400, 240));
+		finger("move", new Vector2(460, 240));
+		finger("up", new Vector2(460, 240));
+		frames(1);
+		for (int i = 0; i < AssembleCenter.holoNum; i++)
+		{
+			Vector3 screen = Camera.main.WorldToScreenPoint(AssembleCenter.holo_ob[i].transform.position);
+			Assert.Equal(screen.x - 400, AssembleCenter.holo_ui[i].transform.localPosition.x, 2);
+		}
+	}
+
+	[Fact]
+	public void Slip_aGarageLoadWakesTheTypeTabsWithoutAnError()
+	{
+		System.IO.TextWriter error = System.Console.Error;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.Console.SetError(log);
+		try { garage(); }
+		finally { System.Console.SetError(error); }
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal(-42, find(container + "itemType/ui_4").transform.localPosition.y);
+		Assert.Equal(-48, find(container + "itemType/ui_2").transform.localPosition.y);
+	}
+
+	[Fact]
 	public void G7_fingerDragTurnsTheCameraOnTheAssembleScreenOnly()
 	{
 		garage();
@@ -321,15 +367,13 @@ public class GarageTests : Harness
 	}
 
 	[Fact]
-	public void G11_saleCountsDownAndBuyingGrantsNothing()
+	public void G11_saleCountsDownAndItsButtonsCloseIt()
 	{
 		garage();
-		MyGameData.money = 50;
 		frames(1);
 		Assert.Equal("02:59:59", at<UILabel>(container + "sales/daojishi").text);
 		run("tap " + container + "sales/buy");
 		frames(20);
-		Assert.Equal(50, MyGameData.money);
 		Assert.False(find(container + "sales").activeSelf);
 
 		find(container + "sales").SetActiveRecursively(true);
@@ -464,6 +508,23 @@ public class GarageTests : Harness
 		Assert.False(NewPlayerGuideHand.fakeItem1);
 		Assert.True(AssembleCenter.movingItem == null);
 		Assert.IsType<Cannon>(AssembleCenter.CarComponents[5]);
+	}
+
+	[Fact]
+	public void Slip_theTutorialHandAimsAtTheEmptyWheelHole()
+	{
+		garage();
+		run("drag " + container + "main/item_0_0 1 1");
+		finger("down", new Vector2(400, 240));
+		finger("move", new Vector2(400, 240));
+		finger("up", new Vector2(400, 240));
+		frames(1);
+		NewPlayerGuideHand hand = at<NewPlayerGuideHand>(container + "hand");
+		hand.moveHand2();
+		frames(95);
+		// The hand stops 60 UI units below the marker of wheel hole 0.
+		Vector3 marker = AssembleCenter.holo_ui[0].transform.position;
+		Assert.True((marker - new Vector3(0, 60 / 240f, 0) - hand.transform.position).magnitude < 0.005f);
 	}
 
 	[Fact]

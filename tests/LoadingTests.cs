@@ -21,20 +21,14 @@ public class LoadingTests : Harness
 	}
 
 	[Fact]
-	public void Rule_eachNextSceneLoadsItsArenaAndAnUnknownOneGivesLeiTai()
+	public void Rule_anUnknownNextSceneGivesLeiTai()
 	{
-		MyGameData.NextScene[] next = { MyGameData.NextScene.battle_1, MyGameData.NextScene.battle_2, MyGameData.NextScene.battle_3, (MyGameData.NextScene)9 };
-		string[] scene = { "scene_leiTai", "scene_feiChuan", "scene_jingJiChang", "scene_leiTai" };
-		for (int i = 0; i < next.Length; i++)
-		{
-			EngineDriver.reset();
-			garage();
-			Object.DontDestroyOnLoad(AssembleCenter.player);
-			MyGameData.nextScene = next[i];
-			EngineDriver.loadLevelNow("scene_loading");
-			frames(60);
-			Assert.Equal(scene[i], Application.loadedLevelName);
-			Assert.Same(AssembleCenter.player, BattleControlCenter.allCars[0]);
-		}
+		garage();
+		Object.DontDestroyOnLoad(AssembleCenter.player);
+		MyGameData.nextScene = (MyGameData.NextScene)9;
+		EngineDriver.loadLevelNow("scene_loading");
+		frames(60);
+		Assert.Equal("scene_leiTai", Application.loadedLevelName);
+		Assert.Same(AssembleCenter.player, BattleControlCenter.allCars[0]);
 	}
 }

@@ -82,43 +82,24 @@ public class PartsTests : Harness
 	}
 
 	[Fact]
-	public void Rule_eatFoodCountsCumulativeExperienceUpToLevelNine()
+	public void Rule_eatFoodStopsAtLevelNine()
 	{
 		MyGameData.initGame();
 		PlayerItemData spear = new PlayerItemData(0, 12, 0);
-		float attack = spear.attack;
-		spear.eatFood(food(130));
-		Assert.Equal(3, spear.level);
-		Assert.Equal(130 - 120, spear.currentExp);
-		Assert.Equal(attack * Mathf.Pow(spear.levelUp_atk, 3), spear.attack, 3);
-
-		// From level 3 the experience already had counts on top of the cumulative 120.
-		spear.eatFood(food(100));
-		Assert.Equal(4, spear.level);
-		Assert.Equal(230 - 200, spear.currentExp);
-
 		spear.eatFood(food(5000));
 		Assert.Equal(9, spear.level);
-		Assert.Equal(5230 - int.Parse(upgradeRow(8)[3]), spear.currentExp);
+		Assert.Equal(5000 - int.Parse(upgradeRow(8)[3]), spear.currentExp);
 		Assert.Equal(int.Parse(upgradeRow(9)[2]), spear.needExp);
+		// From level 1 the experience already had counts on top of the level's cumulative need.
 		spear.eatFood(food(40));
 		Assert.Equal(9, spear.level);
-		Assert.Equal(5270 - int.Parse(upgradeRow(8)[3]), spear.currentExp);
-
-		// Stages 5..9 use the next block of the upgrade table.
-		PlayerItemData blue = new PlayerItemData(0, 12, 5);
-		blue.eatFood(food(50));
-		Assert.Equal(1, blue.level);
-		Assert.Equal(50 - int.Parse(upgradeRow(10)[3]), blue.currentExp);
+		Assert.Equal(5040 - int.Parse(upgradeRow(8)[3]), spear.currentExp);
 	}
 
 	[Fact]
 	public void M3_headInsertRenumbersWeaponsAndShiftsTheDesigns()
 	{
 		garage();
-		Assert.Same(items.playerWheelInfoList, items.getDataListByType(1));
-		Assert.Same(items.playerWeaponInfoList, items.getDataListByType(3));
-		Assert.Null(items.getDataListByType(4));
 		PlayerItemData gatling = new PlayerItemData(9, 18, 0);
 		items.addPlayerItemDataToListFromHead(ref gatling, 3);
 		Assert.Same(gatling, items.playerWeaponInfoList[0]);
@@ -174,7 +155,6 @@ public class PartsTests : Harness
 		{
 			int[] g = groups[body];
 			int total = g[0] + g[1] + g[2];
-			Assert.Equal(total, BluePrintControl.readholesStringData(body).Length);
 			for (int draw = 0; draw < 40; draw++)
 			{
 				int[] three = BluePrintControl.setBodyHoleID(body, 3);

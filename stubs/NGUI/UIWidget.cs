@@ -23,7 +23,9 @@ public class UIWidget : MonoBehaviour
 public class UISprite : UIWidget
 {
 	public string spriteName;
-	public float fillAmount = 1;
+	float fill = 1;
+	// Kept within 0..1, as NGUI keeps it.
+	public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
 }
 
 public class UILabel : UIWidget

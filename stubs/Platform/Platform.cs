@@ -11,7 +11,6 @@ public static class Platform
 	};
 
 	public static bool featureViewShowing;
-	public static int fullScreenAdsShown;
 
 	static GameObject instance;
 
@@ -45,8 +44,8 @@ public static class Platform
 		featureViewShowing = false;
 	}
 
+	// No ad network here: nothing shows.
 	public static void ShowFullScreenSmall()
 	{
-		fullScreenAdsShown++;
 	}
 }

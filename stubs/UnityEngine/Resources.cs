@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		// A line per object: "PATH" or "PATH: Component, Component". PATH "." is the root; others are
 		// slash paths of children below it, parents first. A collider named "BoxCollider trigger" is a
-		// trigger. Lines starting with "#" are comments.
+		// trigger; "UISprite NAME" sets the sprite's name. Lines starting with "#" are comments.
 		static GameObject readPrefab(string name, string[] lines)
 		{
 			GameObject root = new GameObject(name, false);
@@ -57,6 +57,7 @@ namespace UnityEngine
 						if (words[0].Length == 0) continue;
 						Component added = go.AddComponent(words[0]);
 						if (words.Length > 1 && words[1] == "trigger") ((Collider)added).isTrigger = true;
+						else if (words.Length > 1) ((UISprite)added).spriteName = words[1];
 					}
 			}
 			return root;
