@@ -10,8 +10,6 @@ public class ArenaTests : Harness
 	static GameObject enemy { get { return AssembleCenter.enemy; } }
 	static CarFightData fight(GameObject car) { return car.GetComponent<CarFightData>(); }
 
-	static float number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
-
 	/// <summary>The arena with slot 0 redesigned in the garage: a fitting on hole 2 (or none) and these weapons on holes 3..5 (-1 none).</summary>
 	void arenaWith(int fitting, params int[] weapons)
 	{

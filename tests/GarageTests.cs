@@ -18,6 +18,14 @@ public class GarageTests : Harness
 
 	void finger(string what, Vector2 p) { run("finger " + what + " " + p.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
 
+	/// <summary>A finger put down at p and lifted there without moving: drops what is being dragged.</summary>
+	void fingerDownAndUp(Vector2 p)
+	{
+		finger("down", p);
+		finger("move", p);
+		finger("up", p);
+	}
+
 	[Fact]
 	public void G1_startBuildsSavesAndReadsBackTheStarterCar()
 	{
@@ -151,17 +159,13 @@ public class GarageTests : Harness
 		GameObject oldBody = AssembleCenter.body;
 		run("drag " + container + "main/item_0_0 1 1");
 		Assert.True(AssembleCenter.isMovingNewBody);
-		finger("down", new Vector2(700, 450));
-		finger("move", new Vector2(700, 450));
-		finger("up", new Vector2(700, 450));
+		fingerDownAndUp(new Vector2(700, 450));
 		frames(1);
 		Assert.Same(oldBody, AssembleCenter.body);
 		Assert.IsType<Cannon>(AssembleCenter.CarComponents[5]);
 
 		run("drag " + container + "main/item_0_0 1 1");
-		finger("down", new Vector2(400, 240));
-		finger("move", new Vector2(400, 240));
-		finger("up", new Vector2(400, 240));
+		fingerDownAndUp(new Vector2(400, 240));
 		frames(1);
 		Assert.True(oldBody == null);
 		Assert.NotNull(AssembleCenter.body);
@@ -178,9 +182,7 @@ public class GarageTests : Harness
 	{
 		garage();
 		run("drag " + container + "main/item_0_0 1 1");
-		finger("down", new Vector2(400, 240));
-		finger("move", new Vector2(400, 240));
-		finger("up", new Vector2(400, 240));
+		fingerDownAndUp(new Vector2(400, 240));
 		frames(1);
 		Assert.Same(AssembleCenter.bluePrint[0], AssembleCenter.currentBluePrint);
 
@@ -221,9 +223,7 @@ public class GarageTests : Harness
 		garage();
 		run("tap " + container + "assemble");
 		run("drag " + container + "main/item_0_0 1 1");
-		finger("down", new Vector2(150, 250));
-		finger("move", new Vector2(150, 250));
-		finger("up", new Vector2(150, 250));
+		fingerDownAndUp(new Vector2(150, 250));
 		finger("down", new Vector2(400, 240));
 		finger("move", new Vector2(460, 240));
 		finger("up", new Vector2(460, 240));
@@ -515,9 +515,7 @@ public class GarageTests : Harness
 	{
 		garage();
 		run("drag " + container + "main/item_0_0 1 1");
-		finger("down", new Vector2(400, 240));
-		finger("move", new Vector2(400, 240));
-		finger("up", new Vector2(400, 240));
+		fingerDownAndUp(new Vector2(400, 240));
 		frames(1);
 		NewPlayerGuideHand hand = at<NewPlayerGuideHand>(container + "hand");
 		hand.moveHand2();

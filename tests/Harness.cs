@@ -97,5 +97,8 @@ public abstract class Harness : IDisposable
 		Assert.Equal(BattleControlCenter.GameState.onGame, BattleControlCenter.myGameState);
 	}
 
+	/// <summary>A number of the data tables.</summary>
+	protected static float number(string s) { return float.Parse(s, System.Globalization.CultureInfo.InvariantCulture); }
+
 	protected static PlayerItemManager items { get { return MyGameData.playerItemManager; } }
 }

@@ -1,12 +1,9 @@
 // Parts and designs (M1..M6 of JOBS.md) through their public calls, and the table rules they rest on.
-using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class PartsTests : Harness
 {
-	static float number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
-
 	static string[] upgradeRow(int row) { return MyGameData.totalUpgradeData[row]; }
 
 	static PlayerItemData food(int exp)
