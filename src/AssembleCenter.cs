@@ -646,13 +646,13 @@ public class AssembleCenter : MonoBehaviour {
 				//攻击性武器进行特殊调整其在小车上的位置以及方向
 				if(itemType == 3){
 					// Same substitution as in createMovingItemById: item 15 reads item 26's mount
-					// data. itemID is changed here, so the holoInfo ID set at the end of this loop
-					// is 26, not 15.
+					// data, while the part and the holoInfo keep ID 15.
+					int mountID = itemID;
 					if(itemID==15){//破盾器有法器一样的挂载位置
-						itemID=26;
+						mountID=26;
 					}
 					int key = bluePrint.getCarBodyInfo().getHoloKey(j);
-					string strPos = bluePrint.getCarBodyInfo().getHolesStringData()[key][itemID];
+					string strPos = bluePrint.getCarBodyInfo().getHolesStringData()[key][mountID];
 					string[] temp = strPos.Split(',');
 					tp = new Vector3(float.Parse(temp[8]),float.Parse(temp[9]),float.Parse(temp[10]));
 					te = new Vector3(float.Parse(temp[11]),float.Parse(temp[12]),float.Parse(temp[13]));

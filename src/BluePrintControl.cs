@@ -86,7 +86,7 @@ public partial class BluePrintControl
 		}
 
 		//创建车身
-		carBodyInfo = new CarBodyInfo (bodyItemId0, bodyType0, "0", totalHoleNum, 2, 1, (totalHoleNum-3),
+		carBodyInfo = new CarBodyInfo (bodyItemId0, bodyType0, "0", totalHoleNum, wheelNum, fittingNum, weaponNum,
 		                               bodyHolesPos, bodyHolesRot, holeType);
 		
 		return carBodyInfo;

@@ -291,8 +291,7 @@ public class CarFightData : MonoBehaviour {
                     aIControler.dizzy = false;
                 }
 
-                // This relies on onDizzy being in the list once for each activation. A repeated
-                // hammer hit adds another entry, but only one is removed here.
+                // This relies on onDizzy being in the list once while the car is dizzy.
                 buffs.RemoveAt(buffs.IndexOf(buff.onDizzy));
             }
         }
@@ -383,12 +382,12 @@ public class CarFightData : MonoBehaviour {
                 ps1.loop = false;
                 ps1.Play();
 
-                // Each child of the explosion prefab is moved and renamed. Play is called on the
-                // root system each time, not on the child's own system.
+                // Each child of the explosion prefab is moved and renamed, and its own system is
+                // played once.
                 foreach (Transform tf in effect1.transform.GetComponentInChildren<Transform>())
                 {
                     GameObject childEffect = tf.gameObject;
-                    ParticleSystem ps = effect1.transform.particleSystem;
+                    ParticleSystem ps = tf.particleSystem;
                     childEffect.transform.position = boomPos;
                     childEffect.name = this.name + "_deathTeXiao";
                     ps.loop = false;
@@ -992,10 +991,12 @@ public class CarFightData : MonoBehaviour {
                 }
                 hp -= damage;
 
-                // Each hit adds another onDizzy entry even while the car is already dizzy, and
-                // checkDizzy removes only one when the timer ends. Repeated hits leave extra
-                // entries behind.
-                buffs.Add(buff.onDizzy);
+                // The onDizzy entry is added only when the dizziness starts; a hit while dizzy
+                // renews the timer, and checkDizzy removes the one entry when it ends.
+                if (!isOnDizzy)
+                {
+                    buffs.Add(buff.onDizzy);
+                }
                 dizzyTime = dizzyDebuffCD;
                 isOnDizzy = true;
 

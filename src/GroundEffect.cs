@@ -11,7 +11,7 @@ public class GroundEffect : MonoBehaviour {
 		for(int i = 0;i< 4;i++){
 			word_pos[i] = battleCarWord[i].localPosition;
 			
-			sanjiao_pos[i] = battleCarWord[i].localPosition;
+			sanjiao_pos[i] = sanjiao[i].localPosition;
 		}
 	}
 	

@@ -67,8 +67,7 @@ public class MyCarControler : MonoBehaviour
         bornEuler = transform.localEulerAngles;
         isTanSheQiWork = false;
         
-        // WheelControler is added twice per wheel, once by name and once by type, so each wheel
-        // runs two suspension components and receives double spring force.
+        // WheelControler is added once per wheel by name; the second loop fetches it to set it up.
         foreach (GameObject go  in AssembleCenter.wheelsSelf)
         {
             go.AddComponent("WheelControler");
@@ -76,7 +75,7 @@ public class MyCarControler : MonoBehaviour
         foreach (GameObject go in AssembleCenter.wheelsSelf)
         {
             Debug.Log("g.name :" + go.name);
-            WheelControler wheelControler = go.AddComponent<WheelControler>();
+            WheelControler wheelControler = go.GetComponent<WheelControler>();
            
             if (go.transform.parent.name == "lunTai_daLunTai_1")
             {

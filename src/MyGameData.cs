@@ -47,6 +47,8 @@ public class MyGameData
 
 	public static void initGame()
 	{
+		// The tables and saved parts write decimals with a point, whatever the device's language.
+		System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		totalCompData = loadTable("compData");
 		totalBodyItemData = loadTable("bodyItemData");
 		totalWheelItemData = loadTable("wheelItemData");

@@ -28,11 +28,11 @@ public class MyGlobal : MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
-        // Breaks the enemy into pieces only once; isWin guards it because enemy_hp is held at 0
-        // every frame afterwards.
+        // Breaks the enemy into pieces only once, and only on a win; isWin guards it because
+        // enemy_hp is held at 0 every frame afterwards.
         if (enemy_hp <= 0 )
         {
-            if ( !isWin )
+            if ( !isWin && !isLost )
             {
                 isWin = true;
                 Debug.Log("win~~~~~~~~~~~~~~");
@@ -54,9 +54,10 @@ public class MyGlobal : MonoBehaviour
             }
             enemy_hp = 0;
         }
-        // Losing also forces enemy_hp to 0, which runs the enemy break-up path.
+        // Losing also forces enemy_hp to 0, so no more hits count; the loss is no win.
         if (player_hp <= 0)
         {
+            isLost = true;
             enemy_hp = 0;
             Debug.Log("You lost");
         }

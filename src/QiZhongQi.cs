@@ -19,7 +19,7 @@ public class QiZhongQi : CarComponent {
 		name = gob.name;
 		gob.name = CarComponent.setCompName();
 		// Small phones get a lighter effect with no particle handle, so texiao_ps stays null and
-		// is only used when not on a small phone.
+		// is only used when not on a small phone. Either effect is hidden until the shield is on.
 		if (!MyGameData.isSmallPhone) {
 			teXiao = (GameObject)Object.Instantiate(Resources.Load("effect/teXiao_huDun"));
 			teXiao.transform.parent = gameObject.transform.parent.parent;
@@ -32,6 +32,7 @@ public class QiZhongQi : CarComponent {
 			teXiao = (GameObject)Object.Instantiate(Resources.Load("effect/teXiao_huDun_xiaoY"));
 			teXiao.transform.parent = gameObject.transform.parent.parent;
 			teXiao.transform.localPosition = new Vector3(0,1.5f,0);
+			teXiao.SetActiveRecursively(false);
 		}
 	}
 
@@ -55,8 +56,8 @@ public class QiZhongQi : CarComponent {
 			startWork = true;
 			time = 0;
 
+			teXiao.SetActiveRecursively (true);
 			if (!MyGameData.isSmallPhone) {
-				teXiao.SetActiveRecursively (true);
 				texiao_ps.loop=true;
 				texiao_ps.Play ();
 			}

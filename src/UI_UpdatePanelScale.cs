@@ -18,7 +18,7 @@ public class UI_UpdatePanelScale : MonoBehaviour {
 		}
 		// Dividing by the world scale makes it uniform; with world scale (2,1,1) and vertical
 		// movement, local becomes (0.5,1,1) times its old value.
-		transform.localScale = new Vector3(scale / transform.lossyScale.x, scale / transform.lossyScale.y, scale / transform.lossyScale.z);
+		transform.localScale = new Vector3(transform.localScale.x * scale / transform.lossyScale.x, transform.localScale.y * scale / transform.lossyScale.y, transform.localScale.z * scale / transform.lossyScale.z);
 		
 		UIPanel panelScript = transform.GetComponent<UIPanel>();
 		// The clip region and offset are divided by the new local scale so the visible area stays

@@ -105,9 +105,9 @@ public class UI_battleButton : UI_myButton {
 
     public void PeijianPress(GameObject button, bool isPressed)
     {
-        // Presses are ignored outside the onGame state, both down and up. Releasing after the
-        // match ends therefore leaves the button scaled and flagged as pressed.
-        if (BattleControlCenter.myGameState != BattleControlCenter.GameState.onGame)
+        // Presses down are ignored outside the onGame state; a release always restores the
+        // button, even after the match has ended.
+        if (isPressed && BattleControlCenter.myGameState != BattleControlCenter.GameState.onGame)
         {
             return;
         }

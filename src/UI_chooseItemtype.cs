@@ -25,7 +25,12 @@ public class UI_chooseItemtype : MonoBehaviour
 
 	void Start()
 	{
-		check();
+		// Shows the stored selection as a click would, without changing it.
+		if(thisIconType == UI_data.chooseItemType){
+			lightUp();
+		}else{
+			lightDown();
+		}
 	}
 	
 	void findBrothers(){

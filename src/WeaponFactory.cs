@@ -121,7 +121,7 @@ public class Lunchui : CarComponent
 		lunChuiShengzi = lunchuiCui.transform.Find("wuQi_lunChui_1_part2_a").gameObject;
 		lunChuiQiu = lunchuiCui.transform.Find("wuQi_lunChui_1_part2_b").gameObject;
 		qiuOriginPos = lunChuiQiu.transform.localPosition;
-		shengziOriginPos = lunChuiQiu.transform.localPosition;
+		shengziOriginPos = lunChuiShengzi.transform.localPosition;
 
 		weaponControl myWeaponController=(weaponControl)(lunChuiQiu.AddComponent("weaponControl"));
 		myWeaponController.setDamage(atk0);
@@ -324,9 +324,10 @@ public class BuLeiQi : CarComponent
 			randomX *= 0.00001f;
 			randomY *= 0.00001f;
 			new_bullet.transform.localPosition = new Vector3 (0f, 0.6f, 2.5f);
-			new_bullet.transform.eulerAngles = new Vector3 (-30f, 0, 0);
-			// A quaternion with w = 1 and tiny x and y stays close to no rotation.
-			new_bullet.transform.localRotation =new Quaternion(randomX,randomY,0,1f);
+			new_bullet.transform.localEulerAngles = new Vector3 (-30f, 0, 0);
+			// A quaternion with w = 1 and tiny x and y stays close to no rotation, so the spread
+			// keeps the upward tilt.
+			new_bullet.transform.localRotation *=new Quaternion(randomX,randomY,0,1f);
 			new_bullet.transform.parent = null;
 
 			bulletControl myWeaponController = (bulletControl)(new_bullet.AddComponent ("bulletControl"));
@@ -359,6 +360,7 @@ public class WeaponFactory
 		CarComponent weapon=null;
 		switch(name) {
 		case "cheShen_tanKe_1":
+			weapon=new CarComponent();
 			break;
 		case "lunTai_xiaoLunTai_1":
 			weapon =	new XiaoLunTai(ref gob);

@@ -127,7 +127,7 @@ public class buttonControl : MonoBehaviour {
 		
 		if(isWDown)
 		{
-			tank.rigidbody.AddForce(0,0,5000);
+			tank.rigidbody.AddForce(tank.transform.forward * 5000 * Time.deltaTime / Time.fixedDeltaTime);
 			
 		}
 		
@@ -187,7 +187,7 @@ public class buttonControl : MonoBehaviour {
 												tank.transform.position.z + 1);
 		
 		rock.transform.rigidbody.velocity = tank.transform.forward  * 50;
-		rock.rigidbody.AddForce(0,0 ,500);
+		rock.rigidbody.AddForce(tank.transform.forward * 500);
 		rock.transform.rigidbody.useGravity = false;
 	}
 }

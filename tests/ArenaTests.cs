@@ -95,7 +95,7 @@ public class ArenaTests : Harness
 		frames(50);
 		Assert.True(player.rigidbody.velocity.z > 5);
 		Assert.True(player.transform.position.z > start.z + 3);
-		Assert.NotEmpty(AssembleCenter.wheelsSelf[0].GetComponents<WheelControler>());
+		Assert.All(AssembleCenter.wheelsSelf, wheel => Assert.Single(wheel.GetComponents<WheelControler>()));
 		Assert.NotEqual(Quaternion.identity, AssembleCenter.wheelsSelf[0].transform.GetChild(0).localRotation);
 
 		run("joystick 1 0");
@@ -150,6 +150,23 @@ public class ArenaTests : Harness
 		Assert.InRange(button.cdSprite.fillAmount, 0.45f, 0.52f);
 		frames(151);
 		Assert.True(button.buttonCanBeUsed);
+	}
+
+	[Fact]
+	public void B4_onASmallPhoneTheShieldEffectShowsOnlyWhileTheShieldIsOn()
+	{
+		MyGameData.isSmallPhone = true;
+		arenaWith(10);
+		frames(205);
+		GameObject effect = Commands.find("player/teXiao_huDun_xiaoY(Clone)");
+		Assert.False(effect.activeSelf);
+		for (int press = 0; press < 2; press++)
+		{
+			run("tap " + hud + "peiJian_qiZhongQi_1");
+			Assert.True(effect.activeSelf);
+			frames(310);
+			Assert.False(effect.activeSelf);
+		}
 	}
 
 	[Fact]

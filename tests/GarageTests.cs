@@ -77,12 +77,17 @@ public class GarageTests : Harness
 		Assert.Equal(1, at<UITexture>(container + "save/save1").alpha);
 		Assert.Equal(0.6f, at<UITexture>(container + "save/save0").alpha);
 
+		// A drill borrows the cannon's mount but is built and recorded as itself.
+		items.playerWeaponInfoList.Add(new PlayerItemData(3, 15, 0));
+		AssembleCenter.bluePrint[0].setItemID(3, 3);
 		run("tap " + container + "chooseCar/save0");
 		frames(1);
 		Assert.Equal(0, AssembleCenter.currentBluePrintNum);
 		Assert.Same(AssembleCenter.bluePrint[0], AssembleCenter.currentBluePrint);
 		Assert.NotNull(carChild("body"));
 		Assert.IsType<Cannon>(AssembleCenter.CarComponents[5]);
+		Assert.IsType<DianZuan>(AssembleCenter.CarComponents[3]);
+		Assert.Equal(15, AssembleCenter.CarComponents[3].getTypeID());
 		Assert.Equal(1, at<UITexture>(container + "save/save0").alpha);
 	}
 
@@ -236,7 +241,7 @@ public class GarageTests : Harness
 	}
 
 	[Fact]
-	public void Slip_aGarageLoadWakesTheTypeTabsWithoutAnError()
+	public void Slip_aGarageLoadWakesTheTypeTabsWithoutAnErrorOrAChange()
 	{
 		System.IO.TextWriter error = System.Console.Error;
 		System.IO.StringWriter log = new System.IO.StringWriter();
@@ -244,8 +249,9 @@ public class GarageTests : Harness
 		try { garage(); }
 		finally { System.Console.SetError(error); }
 		Assert.DoesNotContain("Exception", log.ToString());
-		Assert.Equal(-42, find(container + "itemType/ui_4").transform.localPosition.y);
-		Assert.Equal(-48, find(container + "itemType/ui_2").transform.localPosition.y);
+		Assert.Equal(Values.ItemType.wuqi, UI_data.chooseItemType);
+		Assert.Equal(-42, find(container + "itemType/ui_1").transform.localPosition.y);
+		Assert.Equal(-48, find(container + "itemType/ui_4").transform.localPosition.y);
 	}
 
 	[Fact]
@@ -538,5 +544,17 @@ public class GarageTests : Harness
 		Assert.Equal(1, main.lossyScale.x / main.lossyScale.y, 3);
 		Assert.Equal(ratio, main.localScale.y, 3);
 		Assert.Equal(200 / ratio, at<UIPanel>(container + "main").baseClipRegion.w, 2);
+
+		// A panel drawn at twice the size keeps that size along its scroll axis.
+		GameObject panel = new GameObject("panel");
+		panel.transform.parent = find("UI Root/Container").transform;
+		panel.transform.localScale = new Vector3(2, 2, 2);
+		panel.AddComponent<UIPanel>();
+		panel.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Vertical;
+		float height = panel.transform.lossyScale.y;
+		panel.AddComponent<UI_UpdatePanelScale>();
+		frames(1);
+		Assert.Equal(height, panel.transform.lossyScale.y, 5);
+		Assert.Equal(height, panel.transform.lossyScale.x, 5);
 	}
 }

@@ -14,6 +14,7 @@ public abstract class Harness : IDisposable
 	protected Harness()
 	{
 		EngineDriver.reset();
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		Scenes.register();
 		EngineDriver.setScreen(800, 480);
 		prefsFolder = Path.Combine(Path.GetTempPath(), "carTests_" + Guid.NewGuid().ToString("N"));
@@ -53,6 +54,7 @@ public abstract class Harness : IDisposable
 		MyGlobal.enemy_hp = 100;
 		MyGlobal.player_hp = 100;
 		MyGlobal.isWin = false;
+		MyGlobal.isLost = false;
 	}
 
 	public void Dispose()

@@ -16,6 +16,11 @@ public class PartsTests : Harness
 	[Fact]
 	public void M1_newPartReadsItsTableRowAndSurvivesTheSavedLine()
 	{
+		// A device whose language writes decimals with a comma.
+		System.Globalization.CultureInfo comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		System.Globalization.CultureInfo.CurrentCulture = comma;
 		MyGameData.initGame();
 		string[] row = MyGameData.totalBodyItemData[1 * 15 + 2];
 		PlayerItemData body = new PlayerItemData(4, 1, 2);
@@ -253,5 +258,6 @@ public class PartsTests : Harness
 
 		gob = part(car, "wuQi_zaChui_1");
 		Assert.Equal(typeof(CarComponent), WeaponFactory.produceWeaponKind(car, 0, 0, 0, "noSuchPart", ref gob, 0, 10).GetType());
+		Assert.Equal(typeof(CarComponent), WeaponFactory.produceWeaponKind(car, 0, 0, 0, "cheShen_tanKe_1", ref gob, 0, 10).GetType());
 	}
 }

@@ -12,10 +12,13 @@ public class ScriptTests : Harness
 		frames(1);
 		Transform self = find("AssembleCenter").transform;
 		Vector3 start = self.position;
+		// The player faces +x: W pushes it, and Space shoots, that way.
+		AssembleCenter.player.transform.Rotate(new Vector3(0, 90, 0));
 		run("key W down");
 		frames(3);
 		run("key W up");
-		Assert.True(AssembleCenter.player.rigidbody.velocity.z > 0);
+		Assert.True(AssembleCenter.player.rigidbody.velocity.x > 0);
+		Assert.Equal(0, AssembleCenter.player.rigidbody.velocity.z, 3);
 		run("key S down");
 		run("key A down");
 		frames(5);
@@ -36,10 +39,12 @@ public class ScriptTests : Harness
 		Assert.Equal(Color.red, rock.renderer.material.color);
 		Assert.False(rock.rigidbody.useGravity);
 		Assert.True(rock.rigidbody.velocity.magnitude > 40);
+		frames(1);
+		Assert.Equal(0, rock.rigidbody.velocity.z, 3);
 	}
 
 	[Fact]
-	public void P2_globalBreaksTheEnemyOnceWhenEitherSideHasNoHp()
+	public void P2_globalLosesWhenThePlayerHasNoHpAndBreaksTheEnemyOnceOnAWin()
 	{
 		arena();
 		run("add floor MyGlobal");
@@ -48,6 +53,13 @@ public class ScriptTests : Harness
 		MyGlobal.player_hp = 0;
 		frames(2);
 		Assert.Equal(0, MyGlobal.enemy_hp);
+		Assert.True(MyGlobal.isLost);
+		Assert.False(MyGlobal.isWin);
+		Assert.Same(AssembleCenter.enemy.transform, car.parent);
+
+		MyGlobal.player_hp = 100;
+		MyGlobal.isLost = false;
+		frames(1);
 		Assert.True(MyGlobal.isWin);
 		Assert.Null(car.parent);
 		Assert.NotNull(car.GetComponent<Rigidbody>());

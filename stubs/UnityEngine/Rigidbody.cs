@@ -21,7 +21,6 @@ namespace UnityEngine
 		internal Vector3 force, torque;
 
 		public void AddForce(Vector3 force) { this.force += force; }
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
 		// Pushes as AddForce does; the lever arm gives no spin here.
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
