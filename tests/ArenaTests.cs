@@ -158,7 +158,7 @@ public class ArenaTests : Harness
 		MyGameData.isSmallPhone = true;
 		arenaWith(10);
 		frames(205);
-		GameObject effect = Commands.find("player/teXiao_huDun_xiaoY(Clone)");
+		GameObject effect = find("player/teXiao_huDun_xiaoY(Clone)");
 		Assert.False(effect.activeSelf);
 		for (int press = 0; press < 2; press++)
 		{
